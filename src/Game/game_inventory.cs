@@ -1,0 +1,276 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Linq;
+using System.Collections.Generic;
+
+namespace Game
+{
+	/// <summary>
+	/// Inventory on the player: keeps icons in a grid and links Use actions to item names.
+	/// </summary>
+	public class game_inventory : MonoBehaviour
+	{
+		public GameObject Icon;
+		public InventoryObject[] AllObjects;
+		public List<EventObject> EventsForObjects;
+		public int MaxObjectsOnX = 6;
+		public List<InventoryObject> ObjectsInInventory;
+		public game_eventlist EventList;
+
+		GameObject inventoryGUI;
+		Image inventoryBaseImage;
+		AudioSource inventorySnd;
+
+		/// <summary>
+		/// Unused grid counters.
+		/// </summary>
+		int i, j;
+		/// <summary>
+		/// Grid cell for the next icon, as (column, row).
+		/// </summary>
+		Vector2 startPosition = new Vector2(0, 0);
+
+		bool isOpened;
+		GameObject player;
+
+		UnityEngine.UI.Button.ButtonClickedEvent dropTempEvent;
+
+		void Awake()
+		{
+			inventoryGUI = GameObject.Find("InventoryGUI");
+			inventoryBaseImage = inventoryGUI.transform.FindChild("InventoryBase").GetComponent<Image>();
+
+			useButton = inventoryGUI.transform.FindChild("InventoryControls").FindChild("UseButton").GetComponent<Button>();
+			dropButton = inventoryGUI.transform.FindChild("InventoryControls").FindChild("DropButton").GetComponent<Button>();
+			controlsText = inventoryGUI.transform.FindChild("InventoryControls").FindChild("ControlsText").GetComponent<Text>();
+			controlsImage = inventoryGUI.transform.FindChild("InventoryControls").FindChild("ControlsImage").GetComponent<Image>();
+			baseImage = controlsImage.sprite;
+
+			// Keeps the drop button's original event object, because UnselectObject sets onClick
+			// to null.
+			dropTempEvent = dropButton.onClick;
+
+			player = GameObject.Find("Player");
+			inventorySnd = player.transform.FindChild("Sounds").FindChild("Inventory").GetComponent<AudioSource>();
+
+			EventList = GameObject.Find("Game Controller").GetComponent<game_eventlist>();
+
+
+			// Add events to objects
+			// Dynamite
+			UnityEngine.UI.Button.ButtonClickedEvent dynamiteEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			// Use actions are matched to items by name, so these strings must equal
+			// InventoryObject.Name.
+			dynamiteEvent.AddListener(() => EventList.DynamiteEvent());
+			EventObject tempEventObject = new EventObject("Dynamite", dynamiteEvent);
+			EventsForObjects.Add(tempEventObject);
+
+			// Healthkit
+			UnityEngine.UI.Button.ButtonClickedEvent healthkitEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			healthkitEvent.AddListener(() => EventList.HealthkitEvent());
+			tempEventObject = new EventObject("Healthkit", healthkitEvent);
+			EventsForObjects.Add(tempEventObject);
+
+			// Smoke Grenade
+			UnityEngine.UI.Button.ButtonClickedEvent smokeEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			smokeEvent.AddListener(() => EventList.SmokeEvent());
+			tempEventObject = new EventObject("Smoke Grenade", smokeEvent);
+			EventsForObjects.Add(tempEventObject);
+		}
+
+		void Start()
+		{
+			// Hidden in Start, after the other scripts' Awake calls have found it by name while it
+			// was active.
+			inventoryGUI.SetActive(false);
+		}
+
+		void Update()
+		{
+
+		}
+
+		// WORKER METHODS
+
+		void OpenInventory()
+		{
+			// Closing the inventory also clears the current selection.
+			if (inventoryGUI.activeSelf) { UnselectObject(); }
+			inventoryGUI.SetActive(!inventoryGUI.activeSelf);
+			inventorySnd.Play();
+		}
+
+		InventoryObject GetObjectByName(string name)
+		{
+			// Returns a copy of the template, so each picked-up item is its own instance. If the
+			// name is unknown, the template is null.
+			return new InventoryObject(AllObjects.FirstOrDefault(x => x.Name == name));
+		}
+
+		InventoryObject GetInventoryObjectByName(string name)
+		{
+			foreach (var item in ObjectsInInventory)
+			{
+				if (item.Name == name)
+				{
+					return item;
+				}
+			}
+			return null;
+		}
+
+		InventoryObject GetInventoryObjectById(int id)
+		{
+			foreach (var item in ObjectsInInventory)
+			{
+				if (item.Id == id)
+				{
+					return item;
+				}
+			}
+			return null;
+		}
+
+		public bool HaveObjectInInventory(string name)
+		{
+			foreach (var item in ObjectsInInventory)
+			{
+				if (item.Name == name)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+
+		// SETTINGS METHODS
+		InventoryObject tempObject;
+		GameObject tempGameObject;
+		Image tempImage;
+		int id;
+
+		Button useButton;
+		Button dropButton;
+
+		Image controlsImage;
+		Sprite baseImage;
+		Text controlsText;
+
+		void UnselectObject()
+		{
+			controlsText.text = "No object";
+			controlsImage.sprite = baseImage;
+			useButton.onClick = null;
+			dropButton.onClick = null;
+			useButton.enabled = false;
+			dropButton.enabled = false;
+		}
+
+		void AddObjectByName(string name)
+		{
+			// Creating object by icon
+			tempObject = GetObjectByName(name);
+			tempObject.ThisObject = Instantiate(Icon, Vector3.zero, Quaternion.identity) as GameObject;
+			// Ids only ever go up and are never reused.
+			tempObject.Id = id; id++;
+			tempObject.ThisObject.SendMessage("AddListener", tempObject, SendMessageOptions.DontRequireReceiver);
+
+			// Cosmetics
+			tempImage = tempObject.ThisObject.GetComponent<Image>();
+			tempImage.rectTransform.parent = inventoryBaseImage.rectTransform;
+			tempImage.sprite = tempObject.Picture;
+			tempImage.rectTransform.sizeDelta = new Vector3(40, 40, 0);
+			// A 40 px grid from the panel's top-left corner with a 10 px inset; for example cell
+			// (2,1) sits at x = 90 - width/2, y = -50 + height/2.
+			tempImage.rectTransform.localPosition = new Vector3(10 + startPosition.x*40 - inventoryBaseImage.rectTransform.sizeDelta.x / 2,
+			                                                    -10 + -startPosition.y*40 + inventoryBaseImage.rectTransform.sizeDelta.y / 2, 0);
+
+			// Adding object in list
+			ObjectsInInventory.Add(tempObject);
+
+			// Preparing position for next object
+			startPosition += new Vector2(1,0);
+			// Wraps to the next row after MaxObjectsOnX icons.
+			if (startPosition.x >= MaxObjectsOnX)
+			{
+				startPosition = new Vector2(0, startPosition.y +1);
+			}
+		}
+
+		/// <summary>
+		/// Called through SendMessage when an icon is clicked: shows the item and wires up its
+		/// buttons.
+		/// </summary>
+		void IconEvent(InventoryObject invObject)
+		{
+			controlsImage.sprite = invObject.Picture;
+			controlsText.text = invObject.Name;
+
+			if (invObject.Droppable)
+			{
+				dropButton.enabled = true;
+				// Reuses the saved event, since onClick may be null after UnselectObject.
+				dropButton.onClick = dropTempEvent;
+				dropButton.onClick.RemoveAllListeners();
+
+				// The lambda captures this item, so Drop acts on the item that was clicked.
+				dropButton.onClick.AddListener(() => DropObject(invObject));
+			}
+			else
+			{
+				dropButton.enabled = false;
+			}
+
+			if (invObject.Usable)
+			{
+				useButton.enabled = true;
+
+				foreach (var item in EventsForObjects)
+				{
+					if (item.Name == invObject.Name)
+					{
+						// If no event name matches, the button keeps whatever onClick it has
+						// (possibly null).
+						useButton.onClick = item.UseEvent;
+						break;
+					}
+				}
+			}
+			else
+			{
+				useButton.enabled = false;
+			}
+		}
+
+		void DropObject(InventoryObject obj)
+		{
+			RemoveObjectBySelf(obj);
+			// The next free cell comes only from the item count, so icons already placed do not
+			// move to fill the gap.
+			startPosition = new Vector2(ObjectsInInventory.Count, 0);
+			while (startPosition.x >= MaxObjectsOnX)
+			{
+				startPosition  = new Vector2(Mathf.Clamp(startPosition.x - MaxObjectsOnX, 0f, 7f), startPosition.y + 1);
+			}
+		}
+
+		void RemoveObjectByName(string name)
+		{
+			tempObject = GetInventoryObjectByName(name);
+			// Throws if the name is not in the inventory.
+			Destroy(tempObject.ThisObject);
+			ObjectsInInventory.Remove(tempObject);
+
+			UnselectObject();
+		}
+
+		void RemoveObjectBySelf(InventoryObject obj)
+		{
+			Destroy(obj.ThisObject);
+			ObjectsInInventory.Remove(obj);
+
+			UnselectObject();
+		}
+	}
+}
