@@ -87,7 +87,7 @@ namespace Game
 
 		void Update()
 		{
-
+			if (Input.GetKeyDown(KeyCode.I)) { OpenInventory(); }
 		}
 
 		// WORKER METHODS
@@ -97,6 +97,9 @@ namespace Game
 			// Closing the inventory also clears the current selection.
 			if (inventoryGUI.activeSelf) { UnselectObject(); }
 			inventoryGUI.SetActive(!inventoryGUI.activeSelf);
+			// The cursor is free while the inventory is open, so that its icons can be clicked.
+			Cursor.visible = inventoryGUI.activeSelf;
+			Cursor.lockState = inventoryGUI.activeSelf ? CursorLockMode.None : CursorLockMode.Locked;
 			inventorySnd.Play();
 		}
 
