@@ -73,10 +73,10 @@ namespace Game
 						IconDialogueNote.Text = "You should destroy the SAM Site before placing marker for helicopter!";
 						dialogue_go.SendMessage("AddDialogue", IconDialogueNote, SendMessageOptions.DontRequireReceiver);
 					}
+					return;
 				}
 			}
 
-			// This also runs after either note is shown, because that path does not return.
 			Debug.LogWarning("No EventObject for SmokeEvent or smth!");
 		}
 

@@ -77,6 +77,8 @@ namespace Game
 			if (dialogueBase.position != basePosition)
 			{
 				dialogueBase.position = basePosition;
+				// The entry shown at once is the one about to be queued, so Update does not show it again.
+				dialogueIndex = Dialogues.Count;
 			
 				timerToNext = dialogue.Duration;
 				dialogueText.text = dialogue.Author + ":\n" + dialogue.Text;
@@ -89,7 +91,7 @@ namespace Game
 				}
 			}
 
-			// Always queued, so Update's index moves past it even if it was shown right away.
+			// Always queued; one shown right away is already the entry that dialogueIndex points at.
 			Dialogues.Add(dialogue);
 		}
 	}
