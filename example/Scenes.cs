@@ -74,6 +74,8 @@ public static class Scenes
 		{
 			c.AddObjectiveDialogue = new Dialogue { Author = "New objective", Duration = 3 };
 			c.CompleteObjectiveDialogue = new Dialogue { Author = "Objective complete", Duration = 3 };
+			c.AddObjectiveEffect = Host.Template(Make("Objective Effect", null, typeof(game_timerDestructor)));
+			c.CompleteObjectiveEffect = c.AddObjectiveEffect;
 		});
 		Add<game_eventlist>(controller, e =>
 		{
