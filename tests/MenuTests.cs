@@ -12,13 +12,10 @@ public class MenuTests : Play
 	public void TheExampleGoesFromTheMenuIntoALevel()
 	{
 		Host.Reset();
-		var output = new StringWriter();
 		Console.SetIn(new StringReader("click New Game\nwait 2\nshow\n"));
-		Console.SetOut(output);
-		Program.Main();
-		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-		Assert.Contains("scene 2", output.ToString());
-		Assert.Contains("ObjectiveNew: There's no current objective", output.ToString());
+		string output = Output(Program.Main);
+		Assert.Contains("scene 2", output);
+		Assert.Contains("ObjectiveNew: There's no current objective", output);
 	}
 
 	[Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,4 +29,13 @@ public abstract class Play
 	protected static GameObject Find(string name) { return Program.Find(name); }
 	protected static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 	protected static int Count(string name) { return Host.All().Count(g => g.name == name); }
+
+	protected static string Output(Action run)
+	{
+		TextWriter console = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try { run(); } finally { Console.SetOut(console); }
+		return output.ToString();
+	}
 }
