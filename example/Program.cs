@@ -16,7 +16,6 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.Load(0);
-		Host.Frame(FrameLength);
 		string line;
 		while (Host.Running && (line = Console.ReadLine()) != null)
 		{

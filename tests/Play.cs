@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test is a new run of the example's host: the engine as at launch, the scene loaded and its
-/// first frame run; Do feeds it typed lines.
+/// Each test is a new run of the example's host: the engine as at launch, the scene loaded; Do feeds
+/// it typed lines.
 /// </summary>
 public abstract class Play
 {
@@ -18,7 +18,6 @@ public abstract class Play
 		Host.Reset();
 		Scenes.Register();
 		Host.Load(scene);
-		Host.Frame(Program.FrameLength);
 	}
 
 	protected static void Do(params string[] lines)

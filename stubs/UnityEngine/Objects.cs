@@ -233,7 +233,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Drops the current scene, builds scene index with its builder, then runs Awake.
+		/// Drops the current scene, builds scene index with its builder, then runs Awake and Start,
+		/// as before the scene's first frame.
 		/// </summary>
 		public static void Load(int index)
 		{
@@ -241,6 +242,21 @@ namespace UnityEngine
 			Application.loadedLevel = index;
 			Scenes[index]();
 			foreach (GameObject go in Roots.ToList()) { go.Wake(); }
+			Start(Live());
+		}
+
+		static List<MonoBehaviour> Live()
+		{
+			return All().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		}
+
+		static void Start(List<MonoBehaviour> live)
+		{
+			foreach (MonoBehaviour b in live.Where(b => !b.started && b.enabled && b.gameObject.activeInHierarchy))
+			{
+				b.started = true;
+				b.Call("Start");
+			}
 		}
 
 		/// <summary>
@@ -250,12 +266,8 @@ namespace UnityEngine
 		public static void Frame(float seconds, Action input = null)
 		{
 			Time.deltaTime = seconds * Time.timeScale;
-			List<MonoBehaviour> live = All().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-			foreach (MonoBehaviour b in live.Where(b => !b.started && b.enabled && b.gameObject.activeInHierarchy))
-			{
-				b.started = true;
-				b.Call("Start");
-			}
+			List<MonoBehaviour> live = Live();
+			Start(live);
 			input?.Invoke();
 			foreach (MonoBehaviour b in live.Where(b => b.started && b.enabled && b.gameObject.activeInHierarchy)) { b.Call("Update"); }
 			foreach (GameObject go in Destroyed)
