@@ -17,6 +17,7 @@ public class LevelTests : Play
 		void UpMaxHealth() { Got += "UpMaxHealth;"; }
 		void UpMovingSpeed() { Got += "UpMovingSpeed;"; }
 		void UpWeaponDamage() { Got += "UpWeaponDamage;"; }
+		void TakeWeapon(string name) { Got += "TakeWeapon " + name + ";"; }
 	}
 
 	static game_inventory Inventory { get { return Find("Player").GetComponent<game_inventory>(); } }
@@ -127,6 +128,16 @@ public class LevelTests : Play
 		Take("Healthkit");
 		Assert.Equal("", Text("UseText"));
 		Assert.False(Inventory.HaveObjectInInventory("Healthkit"));
+	}
+
+	[Fact]
+	public void AWeaponPickupGoesToThePlayerNotTheInventory()
+	{
+		Messages player = Find("Player").AddComponent<Messages>();
+		Find("Dynamite").GetComponent<game_takableObject>().IsWeapon = true;
+		Take("Dynamite");
+		Assert.Equal("TakeWeapon Dynamite;", player.Got);
+		Assert.False(Inventory.HaveObjectInInventory("Dynamite"));
 	}
 
 	[Fact]
