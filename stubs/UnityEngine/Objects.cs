@@ -15,8 +15,9 @@ namespace UnityEngine
 		public string name;
 
 		/// <summary>
-		/// Clones a template with its children and components into the scene. Public fields are
-		/// copied as Unity's serializer copies them; references inside the template point at the clone.
+		/// Clones a template with its children and components into the scene. Public values, strings,
+		/// arrays and engine objects are copied, references inside the template pointing at the clone;
+		/// other objects, such as a Button's onClick, are the clone's own, without run-time listeners.
 		/// </summary>
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
