@@ -32,18 +32,17 @@ public static class Program
 		string[] words = line.Trim().Split(' ', 2);
 		string rest = words.Length > 1 ? words[1] : "";
 		int frames = 1;
-		GameObject target = null;
 		Action input = null;
 		switch (words[0])
 		{
-			case "click": target = Find(rest); input = () => Host.Click(target); break;
+			case "click": GameObject button = Find(rest); input = () => Host.Click(button); break;
 			case "key": Host.Down.Add(Enum.Parse<KeyCode>(rest)); break;
 			case "hold": Host.Held.Add(Enum.Parse<KeyCode>(rest)); Host.Down.Add(Enum.Parse<KeyCode>(rest)); break;
 			case "release": Host.Held.Remove(Enum.Parse<KeyCode>(rest)); break;
-			case "hover": target = Find(rest); input = () => target.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver); break;
-			case "unhover": target = Find(rest); input = () => target.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver); break;
-			case "enter": target = Find(rest); input = () => target.SendMessage("OnTriggerEnter", Find("Player").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); break;
-			case "leave": target = Find(rest); input = () => target.SendMessage("OnTriggerExit", Find("Player").GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); break;
+			case "hover": input = Event(rest, "OnMouseEnter", null); break;
+			case "unhover": input = Event(rest, "OnMouseExit", null); break;
+			case "enter": input = Event(rest, "OnTriggerEnter", Find("Player").GetComponent<Collider>()); break;
+			case "leave": input = Event(rest, "OnTriggerExit", Find("Player").GetComponent<Collider>()); break;
 			case "wait": frames = (int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / FrameLength); break;
 			case "send": Send(rest); break;
 			case "pref":
@@ -55,6 +54,15 @@ public static class Program
 			default: Console.WriteLine("Commands: click, key, hold, release, hover, unhover, enter, leave, wait, send, pref, show"); return;
 		}
 		for (int i = 0; i < frames && Host.Running; i++) { Host.Frame(FrameLength, i == 0 ? input : null); }
+	}
+
+	/// <summary>
+	/// A mouse or trigger event that the host sends to an object during the frame.
+	/// </summary>
+	static Action Event(string name, string method, object value)
+	{
+		GameObject target = Find(name);
+		return () => target.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>
