@@ -166,10 +166,20 @@ namespace UnityEngine
 	/// </summary>
 	public class Transform : Component
 	{
-		public Vector3 localPosition, eulerAngles, localScale = new Vector3(1, 1, 1);
+		public Vector3 localPosition, localScale = new Vector3(1, 1, 1);
 		public Quaternion rotation;
 		internal List<Transform> children = new List<Transform>();
 		Transform _parent;
+		Vector3 angles;
+
+		/// <summary>
+		/// Read back in 0..360, as the engine keeps the angles as a rotation.
+		/// </summary>
+		public Vector3 eulerAngles
+		{
+			get { return angles; }
+			set { angles = new Vector3((value.x % 360 + 360) % 360, (value.y % 360 + 360) % 360, (value.z % 360 + 360) % 360); }
+		}
 
 		public Vector3 position
 		{
