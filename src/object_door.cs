@@ -9,6 +9,7 @@ public class object_door : MonoBehaviour {
     private Transform t;
     private bool opened;
     private bool sndPlayed;
+    private Vector3 angles;
 
 	void Start ()
     {
@@ -16,7 +17,8 @@ public class object_door : MonoBehaviour {
         // Offsets set in the Inspector are turned into world targets once, so the door must not be
         // moved before Start.
         NewLocalCoords = t.position + NewLocalCoords;
-        NewEulerAngles = t.eulerAngles + NewEulerAngles;
+        angles = t.eulerAngles;
+        NewEulerAngles = angles + NewEulerAngles;
     }
 	
 	void Update ()
@@ -24,9 +26,9 @@ public class object_door : MonoBehaviour {
 	    if (opened == true)
         {
             t.position = Vector3.MoveTowards(t.position, NewLocalCoords, Time.deltaTime * Speed);
-            // Euler angles are moved component-wise and can wrap at 360, so a target needing a
-            // wrap may travel the long way round.
-            t.eulerAngles = Vector3.MoveTowards(t.eulerAngles, NewEulerAngles, Time.deltaTime * Speed);
+            // The angles are moved here and not read back, since the engine reads them back
+            // wrapped into 0..360 and a target outside that range would never be reached.
+            t.eulerAngles = angles = Vector3.MoveTowards(angles, NewEulerAngles, Time.deltaTime * Speed);
 
             if (sndPlayed == false)
             {

@@ -288,6 +288,13 @@ public class LevelTests : Play
 		Assert.Equal(new Vector3(5, 0, 6), Find("Door").transform.position);
 		Assert.Equal(new Vector3(0, 90, 0), Find("Door").transform.eulerAngles);
 		Assert.Equal(1, Find("Door").GetComponent<AudioSource>().timesPlayed);
+
+		// A negative offset ends below 0, where the angles read back wrapped.
+		var backDoor = new GameObject("Back Door").AddComponent<object_door>();
+		backDoor.Speed = 45;
+		backDoor.NewEulerAngles = new Vector3(0, -90, 0);
+		Do("wait 0.02", "send Back Door: Open", "wait 3");
+		Assert.Equal(new Vector3(0, 270, 0), Find("Back Door").transform.eulerAngles);
 	}
 
 	[Fact]
