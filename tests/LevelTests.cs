@@ -1,3 +1,4 @@
+using System.Linq;
 using Game;
 using UnityEngine;
 using UnityEngine.UI;
@@ -143,7 +144,7 @@ public class LevelTests : Play
 	[Fact]
 	public void TheInventoryOpensShowsAnItemDropsItAndCloses()
 	{
-		Take("Healthkit", "Dynamite");
+		Take("Healthkit", "Dynamite", "Smoke Grenade");
 		Assert.False(Find("InventoryGUI").activeSelf);
 		Do("key I", "click InventoryBase/0");
 		Assert.True(Find("InventoryGUI").activeSelf);
@@ -154,7 +155,13 @@ public class LevelTests : Play
 		Assert.True(Enabled("UseButton") && Enabled("DropButton"));
 		Do("click DropButton");
 		Assert.False(Inventory.HaveObjectInInventory("Healthkit"));
-		Assert.Equal(1, Find("InventoryBase").transform.childCount);
+		Transform grid = Find("InventoryBase").transform;
+		Assert.Equal(2, grid.childCount);
+		// An icon added after a drop, or after a use and a drop, takes a free cell.
+		Do("send Player: AddObjectByName Healthkit");
+		Assert.Equal(3, Enumerable.Range(0, 3).Select(k => grid.GetChild(k).localPosition).Distinct().Count());
+		Do("click InventoryBase/0", "click UseButton", "click InventoryBase/0", "click DropButton", "send Player: AddObjectByName Dynamite");
+		Assert.Equal(2, Enumerable.Range(0, 2).Select(k => grid.GetChild(k).localPosition).Distinct().Count());
 		Do("click InventoryBase/0", "key I");
 		Assert.False(Find("InventoryGUI").activeSelf);
 		Assert.Equal(CursorLockMode.Locked, Cursor.lockState);

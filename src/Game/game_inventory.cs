@@ -249,8 +249,8 @@ namespace Game
 		void DropObject(InventoryObject obj)
 		{
 			RemoveObjectBySelf(obj);
-			// The next free cell comes only from the item count, so icons already placed do not
-			// move to fill the gap.
+			// The icons after a removed one move back a cell, so the next free cell follows from
+			// the item count.
 			startPosition = new Vector2(ObjectsInInventory.Count, 0);
 			while (startPosition.x >= MaxObjectsOnX)
 			{
@@ -262,14 +262,24 @@ namespace Game
 		{
 			tempObject = GetInventoryObjectByName(name);
 			// Throws if the name is not in the inventory.
+			for (int k = ObjectsInInventory.Count - 1; k > ObjectsInInventory.IndexOf(tempObject); k--)
+			{
+				ObjectsInInventory[k].ThisObject.transform.localPosition = ObjectsInInventory[k - 1].ThisObject.transform.localPosition;
+			}
 			Destroy(tempObject.ThisObject);
 			ObjectsInInventory.Remove(tempObject);
+			startPosition = new Vector2(ObjectsInInventory.Count % MaxObjectsOnX, ObjectsInInventory.Count / MaxObjectsOnX);
 
 			UnselectObject();
 		}
 
 		void RemoveObjectBySelf(InventoryObject obj)
 		{
+			// Each icon after this one takes the cell of the one before it, so the icons stay packed.
+			for (int k = ObjectsInInventory.Count - 1; k > ObjectsInInventory.IndexOf(obj); k--)
+			{
+				ObjectsInInventory[k].ThisObject.transform.localPosition = ObjectsInInventory[k - 1].ThisObject.transform.localPosition;
+			}
 			Destroy(obj.ThisObject);
 			ObjectsInInventory.Remove(obj);
 
