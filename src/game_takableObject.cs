@@ -45,7 +45,7 @@ public class game_takableObject : MonoBehaviour
 		}
 
 		// Using
-		if (Input.GetKeyDown(KeyCode.E) && canTake && Time.timeScale > 0)
+		if (Input.GetKeyDown(KeyCode.E) && canTake && Vector3.Distance(player.position, position) <= 2f && Time.timeScale > 0)
 		{
 			// Destroy takes effect at the end of the frame, so the rest of this block still runs.
 			Destroy(gameObject);
@@ -63,7 +63,8 @@ public class game_takableObject : MonoBehaviour
 
 	void OnMouseEnter()
 	{
-		// Range is checked only on enter; walking away while hovered keeps canTake true.
+		// Range is checked here for the prompt and again when E is pressed, since the player may
+		// walk away while the cursor stays over the pickup.
 		if (Vector3.Distance(player.position, position) <= 2f && Time.timeScale > 0)
 		{
 			useText.text = "Press E to take \"" + Name + "\".";
