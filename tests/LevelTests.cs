@@ -25,6 +25,12 @@ public class LevelTests : Play
 	static float PanelY { get { return Find("Dialogue").transform.position.y; } }
 	static bool Enabled(string button) { return Find(button).GetComponent<Button>().enabled; }
 
+	static bool IconsApart()
+	{
+		Transform grid = Find("InventoryBase").transform;
+		return Enumerable.Range(0, grid.childCount).Select(k => grid.GetChild(k).localPosition).Distinct().Count() == grid.childCount;
+	}
+
 	static void Take(params string[] pickups)
 	{
 		foreach (string pickup in pickups) { Do("hover " + pickup, "key E"); }
@@ -155,13 +161,12 @@ public class LevelTests : Play
 		Assert.True(Enabled("UseButton") && Enabled("DropButton"));
 		Do("click DropButton");
 		Assert.False(Inventory.HaveObjectInInventory("Healthkit"));
-		Transform grid = Find("InventoryBase").transform;
-		Assert.Equal(2, grid.childCount);
+		Assert.Equal(2, Find("InventoryBase").transform.childCount);
 		// An icon added after a drop, or after a use and a drop, takes a free cell.
 		Do("send Player: AddObjectByName Healthkit");
-		Assert.Equal(3, Enumerable.Range(0, 3).Select(k => grid.GetChild(k).localPosition).Distinct().Count());
+		Assert.True(IconsApart());
 		Do("click InventoryBase/0", "click UseButton", "click InventoryBase/0", "click DropButton", "send Player: AddObjectByName Dynamite");
-		Assert.Equal(2, Enumerable.Range(0, 2).Select(k => grid.GetChild(k).localPosition).Distinct().Count());
+		Assert.True(IconsApart());
 		Do("click InventoryBase/0", "key I");
 		Assert.False(Find("InventoryGUI").activeSelf);
 		Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
@@ -184,6 +189,10 @@ public class LevelTests : Play
 		Do("click InventoryBase/2");
 		Assert.False(Enabled("UseButton"));
 		Assert.True(Enabled("DropButton"));
+		// After a drop the next cell is found in any row, not only the first few.
+		for (int k = 0; k < 9; k++) { Do("send Player: AddObjectByName Dynamite"); }
+		Do("click InventoryBase/0", "click DropButton", "send Player: AddObjectByName Dynamite");
+		Assert.True(IconsApart());
 	}
 
 	[Fact]

@@ -254,7 +254,7 @@ namespace Game
 			startPosition = new Vector2(ObjectsInInventory.Count, 0);
 			while (startPosition.x >= MaxObjectsOnX)
 			{
-				startPosition  = new Vector2(Mathf.Clamp(startPosition.x - MaxObjectsOnX, 0f, 7f), startPosition.y + 1);
+				startPosition  = new Vector2(startPosition.x - MaxObjectsOnX, startPosition.y + 1);
 			}
 		}
 
