@@ -51,7 +51,7 @@ public class game_takableObject : MonoBehaviour
 			Destroy(gameObject);
 			if(DestroyEffect != null)
 			{
-				GameObject go = Instantiate(DestroyEffect, transform.position, Quaternion.identity) as GameObject;
+				Instantiate(DestroyEffect, transform.position, Quaternion.identity);
 			}
 
 			if (!IsWeapon) { player.SendMessage("AddObjectByName", Name, SendMessageOptions.DontRequireReceiver); }

@@ -101,7 +101,7 @@ namespace Game
 
 			if(AddObjectiveEffect != null)
 			{
-				GameObject go = Instantiate(AddObjectiveEffect, player.transform.position, Quaternion.identity) as GameObject;
+				Instantiate(AddObjectiveEffect, player.transform.position, Quaternion.identity);
 			}
 
 			// The list always holds at least the objective just added, so the else branch cannot
@@ -148,7 +148,7 @@ namespace Game
 
 					if(CompleteObjectiveEffect != null)
 					{
-						GameObject go = Instantiate(CompleteObjectiveEffect, player.transform.position, Quaternion.identity) as GameObject;
+						Instantiate(CompleteObjectiveEffect, player.transform.position, Quaternion.identity);
 					}
 
 					dialogue_manager_go.SendMessage("AddDialogue", CompleteObjectiveDialogue, SendMessageOptions.DontRequireReceiver);

@@ -29,7 +29,7 @@ namespace Game
 				if (item.name == "Dynamite")
 				{
 					// Spawns 0.9 units below the player's position, near ground level.
-					GameObject go = Instantiate(item, player.transform.position - new Vector3(0,0.9f,0), Quaternion.identity) as GameObject;
+					Instantiate(item, player.transform.position - new Vector3(0,0.9f,0), Quaternion.identity);
 					player.SendMessage("RemoveObjectByName", "Dynamite", SendMessageOptions.DontRequireReceiver);
 					return;
 				}

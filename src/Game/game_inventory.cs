@@ -174,7 +174,7 @@ namespace Game
 		{
 			// Creating object by icon
 			tempObject = GetObjectByName(name);
-			tempObject.ThisObject = Instantiate(Icon, Vector3.zero, Quaternion.identity) as GameObject;
+			tempObject.ThisObject = Instantiate(Icon, Vector3.zero, Quaternion.identity);
 			// Ids only ever go up and are never reused.
 			tempObject.Id = id; id++;
 			tempObject.ThisObject.SendMessage("AddListener", tempObject, SendMessageOptions.DontRequireReceiver);
