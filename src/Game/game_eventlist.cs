@@ -56,8 +56,7 @@ namespace Game
 							// Completes the current objective before adding the next, so the new
 							// one becomes current.
 							gc.SendMessage("CompleteObjectiveByName", "Set marker for helicopter", SendMessageOptions.DontRequireReceiver);
-							Objective temp_objective = new Objective("Move to the safe area", "Go back to the safe area (10-15 steps back) and wait helicopter");
-							gc.SendMessage("AddObjective", temp_objective, SendMessageOptions.DontRequireReceiver);
+							gc.SendMessage("AddObjective", new Objective("Move to the safe area", "Go back to the safe area (10-15 steps back) and wait helicopter"), SendMessageOptions.DontRequireReceiver);
 							return;
 						}
 						else //No free zone

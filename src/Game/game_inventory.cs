@@ -62,20 +62,17 @@ namespace Game
 			// Use actions are matched to items by name, so these strings must equal
 			// InventoryObject.Name.
 			dynamiteEvent.AddListener(() => EventList.DynamiteEvent());
-			EventObject tempEventObject = new EventObject("Dynamite", dynamiteEvent);
-			EventsForObjects.Add(tempEventObject);
+			EventsForObjects.Add(new EventObject("Dynamite", dynamiteEvent));
 
 			// Healthkit
 			UnityEngine.UI.Button.ButtonClickedEvent healthkitEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
 			healthkitEvent.AddListener(() => EventList.HealthkitEvent());
-			tempEventObject = new EventObject("Healthkit", healthkitEvent);
-			EventsForObjects.Add(tempEventObject);
+			EventsForObjects.Add(new EventObject("Healthkit", healthkitEvent));
 
 			// Smoke Grenade
 			UnityEngine.UI.Button.ButtonClickedEvent smokeEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
 			smokeEvent.AddListener(() => EventList.SmokeEvent());
-			tempEventObject = new EventObject("Smoke Grenade", smokeEvent);
-			EventsForObjects.Add(tempEventObject);
+			EventsForObjects.Add(new EventObject("Smoke Grenade", smokeEvent));
 		}
 
 		void Start()
