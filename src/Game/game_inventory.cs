@@ -33,7 +33,7 @@ namespace Game
 		bool isOpened;
 		GameObject player;
 
-		UnityEngine.UI.Button.ButtonClickedEvent dropTempEvent;
+		Button.ButtonClickedEvent dropTempEvent;
 
 		void Awake()
 		{
@@ -58,19 +58,19 @@ namespace Game
 
 			// Add events to objects
 			// Dynamite
-			UnityEngine.UI.Button.ButtonClickedEvent dynamiteEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			Button.ButtonClickedEvent dynamiteEvent = new Button.ButtonClickedEvent();
 			// Use actions are matched to items by name, so these strings must equal
 			// InventoryObject.Name.
 			dynamiteEvent.AddListener(() => EventList.DynamiteEvent());
 			EventsForObjects.Add(new EventObject("Dynamite", dynamiteEvent));
 
 			// Healthkit
-			UnityEngine.UI.Button.ButtonClickedEvent healthkitEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			Button.ButtonClickedEvent healthkitEvent = new Button.ButtonClickedEvent();
 			healthkitEvent.AddListener(() => EventList.HealthkitEvent());
 			EventsForObjects.Add(new EventObject("Healthkit", healthkitEvent));
 
 			// Smoke Grenade
-			UnityEngine.UI.Button.ButtonClickedEvent smokeEvent = new UnityEngine.UI.Button.ButtonClickedEvent();
+			Button.ButtonClickedEvent smokeEvent = new Button.ButtonClickedEvent();
 			smokeEvent.AddListener(() => EventList.SmokeEvent());
 			EventsForObjects.Add(new EventObject("Smoke Grenade", smokeEvent));
 		}
