@@ -22,15 +22,10 @@ namespace Game
 		AudioSource inventorySnd;
 
 		/// <summary>
-		/// Unused grid counters.
-		/// </summary>
-		int i, j;
-		/// <summary>
 		/// Grid cell for the next icon, as (column, row).
 		/// </summary>
 		Vector2 startPosition = new Vector2(0, 0);
 
-		bool isOpened;
 		GameObject player;
 
 		Button.ButtonClickedEvent dropTempEvent;
@@ -146,7 +141,6 @@ namespace Game
 
 		// SETTINGS METHODS
 		InventoryObject tempObject;
-		GameObject tempGameObject;
 		Image tempImage;
 		int id;
 
