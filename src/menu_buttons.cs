@@ -232,7 +232,7 @@ public class menu_buttons : MonoBehaviour
                     if (_settings.transform.GetChild(a).GetComponent<Text>().color.a <= 0f)
                     {
                         // Position is reset before hiding so the panel reappears centred.
-                        _settings.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        _settings.transform.localPosition = Vector3.zero;
                         _settings.SetActive(false);
                         _hideButtonsSettings = false;
 
@@ -254,7 +254,7 @@ public class menu_buttons : MonoBehaviour
 
                     if (_menu.transform.GetChild(a).GetComponent<Text>().color.a <= 0f)
                     {
-                        _menu.transform.localPosition = new Vector3(0f, 0f, 0f);
+                        _menu.transform.localPosition = Vector3.zero;
                         _menu.SetActive(false);
                         _hideButtonsMenu = false;
                        

@@ -19,7 +19,7 @@ public class menu_scaleRescale : MonoBehaviour
         {
             // Lerp with factor deltaTime×4 closes about 4/60 of the gap per frame at 60 fps,
             // approaching 1 without ever landing on it exactly.
-            _t.localScale = Vector3.Lerp(_t.localScale, new Vector3(1f, 1f, 1f), Time.deltaTime * 4f);
+            _t.localScale = Vector3.Lerp(_t.localScale, Vector3.one, Time.deltaTime * 4f);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Game
 		/// <summary>
 		/// Grid cell for the next icon, as (column, row).
 		/// </summary>
-		Vector2 startPosition = new Vector2(0, 0);
+		Vector2 startPosition = Vector2.zero;
 
 		GameObject player;
 
@@ -174,7 +174,7 @@ namespace Game
 			tempImage = tempObject.ThisObject.GetComponent<Image>();
 			tempImage.rectTransform.parent = inventoryBaseImage.rectTransform;
 			tempImage.sprite = tempObject.Picture;
-			tempImage.rectTransform.sizeDelta = new Vector3(40, 40, 0);
+			tempImage.rectTransform.sizeDelta = new Vector2(40, 40);
 			// A 40 px grid from the panel's top-left corner with a 10 px inset; for example cell
 			// (2,1) sits at x = 90 - width/2, y = -50 + height/2.
 			tempImage.rectTransform.localPosition = new Vector3(10 + startPosition.x*40 - inventoryBaseImage.rectTransform.sizeDelta.x / 2,
