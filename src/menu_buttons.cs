@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 
 /// <summary>
 /// One script drives every menu and settings button; behaviour is chosen by the GameObject's name,

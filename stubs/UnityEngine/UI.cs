@@ -31,11 +31,3 @@ namespace UnityEngine.UI
 		}
 	}
 }
-
-namespace UnityEngine.EventSystems
-{
-	/// <summary>
-	/// menu_buttons has a using of this namespace and calls nothing in it.
-	/// </summary>
-	public class EventSystem : MonoBehaviour { }
-}
