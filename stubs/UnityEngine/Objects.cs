@@ -166,7 +166,7 @@ namespace UnityEngine
 	/// </summary>
 	public class Transform : Component
 	{
-		public Vector3 localPosition, localScale = new Vector3(1, 1, 1);
+		public Vector3 localPosition, localScale = Vector3.one;
 		public Quaternion rotation;
 		internal List<Transform> children = new List<Transform>();
 		Transform _parent;
